@@ -68,7 +68,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
 
             // With several CAD title entries each gets its own property, dimension, child status
             // and feature data matched by CadType; a type with no match stores null for that key.
-            if( ExcelData.CADTitleInfos != null && ExcelData.CADTitleInfos.Count > 0 )
+            if( ExcelData.CADTitleInfos != null && ExcelData.CADTitleInfos.Count > 1 )
             {
                 IDictionary<CADTitleInfo, IDictionary<string, CADCommandInfo>> dic = new Dictionary<CADTitleInfo, IDictionary<string, CADCommandInfo>>();
 
@@ -88,7 +88,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             }
             else
             {
-                // A single title entry uses the fixed function names below, one per CAD data kind.
+                // A single title entry, or none, uses the fixed function names below, one per CAD
+                // data kind.
                 GenCADTitleInfo( ExcelData.CADTitleInfo );
                 GenOutputCADProertyFunction( "GetCADPropertyDataList", ExcelData.CADPropertyInfo );
                 GenOutputCADProertyFunction( "GetCADDimensionsList", ExcelData.CADDimensionsInfo );

@@ -11,10 +11,9 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
     public class ODSSave
     {
         /// <summary>
-        /// Static, so every ODSSave instance shares one value and each constructor call replaces it
-        /// for all of them.
+        /// Each ODSSave keeps the file type it was created with.
         /// </summary>
-        private static FileTypeFlag FileType = FileTypeFlag.ODS;
+        private FileTypeFlag FileType = FileTypeFlag.ODS;
 
         private EditorInterface Editor { get; set; }
 

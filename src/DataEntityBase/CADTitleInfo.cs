@@ -1,0 +1,7 @@
+namespace Jalnovik.EDS.ExcelAddIn.DataEntityBase
+{
+    public class CADTitleInfo : EntityBase
+    {
+        public string CadType { get; set; }
+    }
+}

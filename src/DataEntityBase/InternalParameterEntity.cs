@@ -1,0 +1,7 @@
+namespace Jalnovik.EDS.ExcelAddIn.DataEntityBase
+{
+    public class InternalParameterEntity : EntityBase
+    {
+        public string PropertyName { get; set; }
+    }
+}

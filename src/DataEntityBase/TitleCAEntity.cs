@@ -1,0 +1,7 @@
+namespace Jalnovik.EDS.ExcelAddIn.DataEntityBase
+{
+    public class TitleCAEntity : EntityBase
+    {
+        public string Expand { get; set; }
+    }
+}
