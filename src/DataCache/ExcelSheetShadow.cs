@@ -50,8 +50,7 @@ namespace Velririx.EDS.ExcelAddIn.DataCache
         {
             if( !_ranges.TryGetValue( name, out var range ) )
             {
-                IXLWorksheet sheet = null;
-                if( _workbook != null && _workbook.TryGetWorksheet( _sheetName, out sheet )
+                if( _workbook != null && _workbook.TryGetWorksheet( _sheetName, out var sheet )
                     && ( sheet.DefinedNames.TryGetValue( name, out var definedName ) || _workbook.DefinedNames.TryGetValue( name, out definedName ) ) )
                 {
                     var xlRange = definedName.Ranges.FirstOrDefault( r => r.Worksheet.Name == _sheetName );
