@@ -50,10 +50,11 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
                     {
                         owner.RowRange.EndRow = sheetRow;
                     }
+                    var cells = ReadRow( row, 1 );
                     var condition = new TableCondition
                     {
-                        Conditions = ReadPrefixed( row, "C:" ),
-                        Results = ReadPrefixed( row, "R:" )
+                        Conditions = ReadPrefixed( cells, "C:" ),
+                        Results = ReadPrefixed( cells, "R:" )
                     };
                     if( condition.Conditions.Count > 0 || condition.Results.Count > 0 )
                     {
@@ -64,9 +65,9 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
             return list;
         }
 
-        private List<KeyValueItem> ReadPrefixed( int row, string prefix )
+        private static List<KeyValueItem> ReadPrefixed( Dictionary<string, string> cells, string prefix )
         {
-            return ReadRow( row, 1 ).Where( p => p.Key.StartsWith( prefix ) && !string.IsNullOrWhiteSpace( p.Value ) )
+            return cells.Where( p => p.Key.StartsWith( prefix ) && !string.IsNullOrWhiteSpace( p.Value ) )
                                     .Select( p => new KeyValueItem { Key = p.Key.Substring( prefix.Length ).Trim(), Value = p.Value.Trim() } )
                                     .ToList();
         }
