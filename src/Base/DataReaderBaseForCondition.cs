@@ -68,8 +68,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
         private static List<KeyValueItem> ReadPrefixed( Dictionary<string, string> cells, string prefix )
         {
             return cells.Where( p => p.Key.StartsWith( prefix ) && !string.IsNullOrWhiteSpace( p.Value ) )
-                                    .Select( p => new KeyValueItem { Key = p.Key.Substring( prefix.Length ).Trim(), Value = p.Value.Trim() } )
-                                    .ToList();
+                        .Select( p => new KeyValueItem { Key = p.Key.Substring( prefix.Length ).Trim(), Value = p.Value.Trim() } )
+                        .ToList();
         }
     }
 }
