@@ -59,16 +59,23 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
                 for( var row = start.Y; row <= TempCache.RowCount; row++ )
                 {
                     var sheetRow = TempCache.FirstRow + row - 1;
-                    if( StartRows != null ? StartRows.Contains( sheetRow ) : !string.IsNullOrWhiteSpace( TempCache[row, start.X] ) )
+                    var startsEntity = StartRows != null ? StartRows.Contains( sheetRow ) : !string.IsNullOrWhiteSpace( TempCache[row, start.X] );
+                    if( !startsEntity && entity == null )
                     {
-                        entity = NewEntity( ReadRow( row, start.X ), sheetRow );
+                        continue;
+                    }
+                    var cells = ReadRow( row, start.X );
+                    if( startsEntity )
+                    {
+                        entity = NewEntity( cells, sheetRow );
                         list.Add( entity );
                     }
-                    else if( entity != null )
+                    else
                     {
                         entity.RowRange.EndRow = sheetRow;
-                        ( entity as CADCommandInfo )?.Rows.Add( ReadRow( row, start.X ) );
                     }
+                    // A CAD command entity carries every row of its group.
+                    ( entity as CADCommandInfo )?.Rows.Add( cells );
                 }
             }
             return list;
@@ -105,7 +112,6 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
                     property.SetValue( entity, cell.Value );
                 }
             }
-            ( entity as CADCommandInfo )?.Rows.Add( cells );
             return entity;
         }
     }
