@@ -57,32 +57,31 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             ODSSingleEntity ODSBase = new ODSSingleEntity();
             // Snapshot of the configs at call time; later changes to the collection do not reach
             // this entity.
-            var confList1 = FileData.Instance.RangeConfigInfoCollections.Select(o => o.Value).ToList();
-            ODSBase.ConfigList = confList1;
+            ODSBase.ConfigList = FileData.Instance.RangeConfigInfoCollections.Select(o => o.Value).ToList();
             //固化配置
-            var list = ODSBase.GetRangeConfigByFindName("Title");
+            var config = ODSBase.GetRangeConfigByFindName("Title");
             // Title and TitleId are both read as TitleCAEntity, keeping only the first row of each
             // range.
-            ODSBase.Title = ODSBase.GetEntityListFromCache<TitleCAEntity>(list).FirstOrDefault();
-            list = ODSBase.GetRangeConfigByFindName("TitleCA");
-            ODSBase.TitleId = ODSBase.GetEntityListFromCache<TitleCAEntity>(list).FirstOrDefault();
-            list = ODSBase.GetRangeConfigByFindName("Input");
-            if (list != null)
+            ODSBase.Title = ODSBase.GetEntityListFromCache<TitleCAEntity>(config).FirstOrDefault();
+            config = ODSBase.GetRangeConfigByFindName("TitleCA");
+            ODSBase.TitleId = ODSBase.GetEntityListFromCache<TitleCAEntity>(config).FirstOrDefault();
+            config = ODSBase.GetRangeConfigByFindName("Input");
+            if (config != null)
             {
-                ODSBase.InputParameters = ODSBase.GetEntityListFromCache<InputParameterEntity>(list);
+                ODSBase.InputParameters = ODSBase.GetEntityListFromCache<InputParameterEntity>(config);
             }
-            list = ODSBase.GetRangeConfigByFindName("Internal");
-            if (list != null)
+            config = ODSBase.GetRangeConfigByFindName("Internal");
+            if (config != null)
             {
-                ODSBase.InternalParameters = ODSBase.GetEntityListFromCache<InternalParameterEntity>(list);
+                ODSBase.InternalParameters = ODSBase.GetEntityListFromCache<InternalParameterEntity>(config);
             }
             // Prop internal ranges are appended after the Internal range, in the order the configs
             // are returned. The list is created on first use, and null configs or null results add
             // nothing.
-            var propList1 = ODSBase.GetRangeConfigListByFindName("PropInternal");
-            if (propList1 != null)
+            var propConfigList = ODSBase.GetRangeConfigListByFindName("PropInternal");
+            if (propConfigList != null)
             {
-                foreach (var item in propList1)
+                foreach (var item in propConfigList)
                 {
                     if (item != null)
                     {
@@ -96,10 +95,10 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             }
             // The same append rule as for internal parameters, here for PropInput ranges onto
             // InputParameters.
-            propList1 = ODSBase.GetRangeConfigListByFindName("PropInput");
-            if (propList1 != null)
+            propConfigList = ODSBase.GetRangeConfigListByFindName("PropInput");
+            if (propConfigList != null)
             {
-                foreach (var item in propList1)
+                foreach (var item in propConfigList)
                 {
                     if (item != null)
                     {
@@ -112,32 +111,32 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
                 }
             }
             // Branch lists are assigned outright and stay unset when their range is absent.
-            list = ODSBase.GetRangeConfigByFindName("InputBranch");
-            if (list != null)
+            config = ODSBase.GetRangeConfigByFindName("InputBranch");
+            if (config != null)
             {
-                ODSBase.InputParametersBranch = ODSBase.GetEntityListFromCache<InputParameterEntity>(list);
+                ODSBase.InputParametersBranch = ODSBase.GetEntityListFromCache<InputParameterEntity>(config);
             }
-            list = ODSBase.GetRangeConfigByFindName("InputMainBranch");
-            if (list != null)
+            config = ODSBase.GetRangeConfigByFindName("InputMainBranch");
+            if (config != null)
             {
-                ODSBase.InputParametersMainBranch = ODSBase.GetEntityListFromCache<InputParameterEntity>(list);
+                ODSBase.InputParametersMainBranch = ODSBase.GetEntityListFromCache<InputParameterEntity>(config);
             }
-            list = ODSBase.GetRangeConfigByFindName("InternalBranch");
-            if (list != null)
+            config = ODSBase.GetRangeConfigByFindName("InternalBranch");
+            if (config != null)
             {
-                ODSBase.InternalParametersBranch = ODSBase.GetEntityListFromCache<InternalParameterEntity>(list);
+                ODSBase.InternalParametersBranch = ODSBase.GetEntityListFromCache<InternalParameterEntity>(config);
             }
-            list = ODSBase.GetRangeConfigByFindName("Limitation");
-            ODSBase.Limitation = ODSBase.GetEntityListFromCache<LimitationEntity>(list);
-            list = ODSBase.GetRangeConfigByFindName("Formula");
-            ODSBase.Formulas = ODSBase.GetEntityListFromCache<FormulaEntity>(list);
-            propList1 = ODSBase.GetRangeConfigListByFindName("PropFormula");
+            config = ODSBase.GetRangeConfigByFindName("Limitation");
+            ODSBase.Limitation = ODSBase.GetEntityListFromCache<LimitationEntity>(config);
+            config = ODSBase.GetRangeConfigByFindName("Formula");
+            ODSBase.Formulas = ODSBase.GetEntityListFromCache<FormulaEntity>(config);
+            propConfigList = ODSBase.GetRangeConfigListByFindName("PropFormula");
             // Collects prop formulas apart from the main list so they can be sorted together
             // before appending.
             List < FormulaEntity > extendFormulaList = new List<FormulaEntity>();
-            if (propList1 != null)
+            if (propConfigList != null)
             {
-                foreach (var item in propList1)
+                foreach (var item in propConfigList)
                 {
                     if (ODSBase.Formulas == null)
                     {
@@ -158,16 +157,16 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             // appended after the plain formulas, never mixed in among them.
             extendFormulaList = extendFormulaList.OrderBy(o => o.RowIndex).ToList();
             ODSBase.Formulas.AddRange(extendFormulaList);
-            propList1 = ODSBase.GetRangeConfigListByFindName("PropTitle");
+            propConfigList = ODSBase.GetRangeConfigListByFindName("PropTitle");
             // Always non-null after this point, so the loop below can run even when no PropTitle
             // range exists.
             if (ODSBase.PropTitleRangeEntities == null)
             {
                 ODSBase.PropTitleRangeEntities = new List<PropTitleRangeEntity>();
             }
-            if (propList1 != null)
+            if (propConfigList != null)
             {
-                foreach (var item in propList1)
+                foreach (var item in propConfigList)
                 {
                     ODSBase.PropTitleRangeEntities.AddRange(ODSBase.GetEntityListFromCache<PropTitleRangeEntity>(item) ?? new List<PropTitleRangeEntity>());
                 }
@@ -191,8 +190,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
                
             }
             
-            var list1 = ODSBase.GetRangeConfigByFindName("Table");
-            ODSBase.TableEntitys = ODSBase.GetEntityListFromCache<TableEntityBase>(list1);
+            var tableConfig = ODSBase.GetRangeConfigByFindName("Table");
+            ODSBase.TableEntitys = ODSBase.GetEntityListFromCache<TableEntityBase>(tableConfig);
             var partInfoRangeConfig = ODSBase.GetRangeConfigByFindName("PartInfo");
             var drawingRangeConfig = ODSBase.GetRangeConfigByFindName("Drawing");
             // Extension ranges are the non-fixed (IsFix == 0) configs attached to PartInfo or
@@ -319,33 +318,33 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
                 }
             }
 
-            var cadPProperty = ODSBase.GetRangeConfigByFindName("CADProperty");
+            var cadPropertyConfig = ODSBase.GetRangeConfigByFindName("CADProperty");
             // The untyped cache read returns a sequence of lists. It is flattened into one
             // CADCommandInfo list, and every element must be a CADCommandInfo or Cast throws.
-            if (cadPProperty != null)
-                ODSBase.CADPropertyInfos = ODSBase.GetEntityListFromCache(cadPProperty).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
+            if (cadPropertyConfig != null)
+                ODSBase.CADPropertyInfos = ODSBase.GetEntityListFromCache(cadPropertyConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
 
-            var cadChileProperty = ODSBase.GetRangeConfigByFindName("CADChildStatus");
-            if (cadChileProperty != null)
-                ODSBase.CADChildStatusInfos = ODSBase.GetEntityListFromCache(cadChileProperty).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
+            var cadChildStatusConfig = ODSBase.GetRangeConfigByFindName("CADChildStatus");
+            if (cadChildStatusConfig != null)
+                ODSBase.CADChildStatusInfos = ODSBase.GetEntityListFromCache(cadChildStatusConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
 
-            var cadDimeConfig = ODSBase.GetRangeConfigByFindName("CADDimensions");
-            if (cadDimeConfig != null)
-                ODSBase.CADDimensionsInfos = ODSBase.GetEntityListFromCache(cadDimeConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
+            var cadDimensionsConfig = ODSBase.GetRangeConfigByFindName("CADDimensions");
+            if (cadDimensionsConfig != null)
+                ODSBase.CADDimensionsInfos = ODSBase.GetEntityListFromCache(cadDimensionsConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
 
-            var cadJTConfig = ODSBase.GetRangeConfigByFindName("CADFeature");
-            if (cadJTConfig != null)
-                ODSBase.CADFeatureInfos = ODSBase.GetEntityListFromCache(cadJTConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
+            var cadFeatureConfig = ODSBase.GetRangeConfigByFindName("CADFeature");
+            if (cadFeatureConfig != null)
+                ODSBase.CADFeatureInfos = ODSBase.GetEntityListFromCache(cadFeatureConfig).Cast<System.Collections.IList>().SelectMany(o => o.Cast<CADCommandInfo>()).ToList();
 
-            var titleinfoList = ODSBase.GetRangeConfigByFindName("CADTitleInfo");
-            if (titleinfoList != null)
-                ODSBase.CADTitleInfos = ODSBase.GetEntityListFromCache<CADTitleInfo>(titleinfoList);
+            var cadTitleInfoConfig = ODSBase.GetRangeConfigByFindName("CADTitleInfo");
+            if (cadTitleInfoConfig != null)
+                ODSBase.CADTitleInfos = ODSBase.GetEntityListFromCache<CADTitleInfo>(cadTitleInfoConfig);
             //序号部分的文本信息
             ODSBase.XyTableEntities = new List<XYTableEntity>();
-            list = ODSBase.GetRangeConfigByFindName("XYTable");
-            if (list != null)
+            config = ODSBase.GetRangeConfigByFindName("XYTable");
+            if (config != null)
             {
-                ODSBase.XyTableEntities = ODSBase.GetEntityListFromCache<XYTableEntity>(list);
+                ODSBase.XyTableEntities = ODSBase.GetEntityListFromCache<XYTableEntity>(config);
             }
             return ODSBase;
         }
