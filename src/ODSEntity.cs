@@ -203,7 +203,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             {
                 // Tables whose type is DELETEID, in any case and with surrounding spaces, get no
                 // part or drawing data, but they stay in TableEntitys.
-                if (!string.IsNullOrWhiteSpace(item.TableType) && item.TableType.ToUpper().Trim() == "DELETEID")
+                if (!string.IsNullOrWhiteSpace(item.TableType) && item.TableType.ToUpper().Trim() == SystemKey.DeleteId)
                 {
                     continue;
                 }
