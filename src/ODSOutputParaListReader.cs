@@ -22,10 +22,10 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
             ReadRangeName = "ODS";
         }
 
-        public ODSOutputParaListReader( List<InputParameterEntity> inputParam, List<InternalParameterEntity> outputParam, string name = "ODS" )
+        public ODSOutputParaListReader( List<InputParameterEntity> inputParam, List<InternalParameterEntity> internalParam, string name = "ODS" )
         {
             InputParameterList = inputParam;
-            InternalParameterList = outputParam;
+            InternalParameterList = internalParam;
             ReadRangeName = name;
         }
 
