@@ -307,13 +307,13 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
                 {
                     // Otherwise one drawing function is generated per key; each is added to the
                     // class and filled from the first drawing whose key matches.
-                    var ifelseGen2 = new CompileForDrawingEntitySeem<DrawingInfoBase>( drawingInfoRangeName, EnumBomTableComputeResult.DRAWING_NOT_MATCH );
-                    ifelseGen2.FunPrefix = "SetDrawingPartInfo";
-                    var dic1 = ifelseGen2.Compile( assistantPartInfo.PartDrawingList, ret.PartInfoFunction.Body );
-                    foreach( var item in dic1 )
+                    var drawingCompiler = new CompileForDrawingEntitySeem<DrawingInfoBase>( drawingInfoRangeName, EnumBomTableComputeResult.DRAWING_NOT_MATCH );
+                    drawingCompiler.FunPrefix = "SetDrawingPartInfo";
+                    var drawingFunctions = drawingCompiler.Compile( assistantPartInfo.PartDrawingList, ret.PartInfoFunction.Body );
+                    foreach( var item in drawingFunctions )
                     {
                         ClassObject.AddFucntion( item.Value );
-                        var drawList = assistantPartInfo.PartDrawingList.Where( p => ifelseGen2.IfElseKey.FetchValue( p ) as string == item.Key ).ToList();
+                        var drawList = assistantPartInfo.PartDrawingList.Where( p => drawingCompiler.IfElseKey.FetchValue( p ) as string == item.Key ).ToList();
                         if( drawList.Count > 0 )
                         {
                             CompileDrawingInfo( drawList[0], drawingInfoRangeName, item.Value );
