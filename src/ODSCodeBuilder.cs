@@ -266,10 +266,9 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.ODS
                             var pn = item.Results.FirstOrDefault( p => p.Key == "PN" );
                             if( pn != null )
                             {
-                                var _pn = pn.Value;
-                                if( !string.IsNullOrEmpty( resultValueParser.AssistantInfo.PartNumber ) && !string.IsNullOrEmpty( _pn ) )
+                                if( !string.IsNullOrEmpty( resultValueParser.AssistantInfo.PartNumber ) && !string.IsNullOrEmpty( pn.Value ) )
                                 {
-                                    dwgNumbers.Add( resultValueParser.AssistantInfo.PartNumber.TrimEnd( '_' ) + _pn.TrimStart( '_' ) );
+                                    dwgNumbers.Add( resultValueParser.AssistantInfo.PartNumber.TrimEnd( '_' ) + pn.Value.TrimStart( '_' ) );
                                 }
                             }
                         }
